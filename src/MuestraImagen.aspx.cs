@@ -12,7 +12,7 @@ public partial class MuestraImagen : PageBase
             {
                 if (GetSessionObject("FicheroSubido") != null)
                 {
-                    Byte[] myByte = (Byte[])GetSessionObject("FicheroSubido");
+                    Byte[] myByte = (Byte[])((System.Collections.ArrayList)GetSessionObject("FicheroSubido"))[1];
                     Response.BinaryWrite(myByte);
                 }
             }

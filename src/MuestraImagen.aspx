@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="MuestraImagen.aspx.cs" Inherits="MuestraImagen" %>
