@@ -13,27 +13,25 @@ namespace RALVAVEX.GRSalas.BC
         public static DataTable Consultar(String sql, params Object[] parametros)
         {
             DataTable tabla = new DataTable();
-            using (NpgsqlCommand comando = Comando(sql, parametros))
+            using (NpgsqlConnection conexion = new NpgsqlConnection(ConfigurationManager.ConnectionStrings["GRSalas"].ConnectionString))
             {
-                new NpgsqlDataAdapter(comando).Fill(tabla);
-                comando.Connection.Dispose();
+                new NpgsqlDataAdapter(Comando(conexion, sql, parametros)).Fill(tabla);
             }
             return tabla;
         }
 
         public static void Ejecutar(String sql, params Object[] parametros)
         {
-            using (NpgsqlCommand comando = Comando(sql, parametros))
+            using (NpgsqlConnection conexion = new NpgsqlConnection(ConfigurationManager.ConnectionStrings["GRSalas"].ConnectionString))
             {
-                comando.Connection.Open();
-                comando.ExecuteNonQuery();
-                comando.Connection.Dispose();
+                conexion.Open();
+                Comando(conexion, sql, parametros).ExecuteNonQuery();
             }
         }
 
-        private static NpgsqlCommand Comando(String sql, Object[] parametros)
+        private static NpgsqlCommand Comando(NpgsqlConnection conexion, String sql, Object[] parametros)
         {
-            NpgsqlCommand comando = new NpgsqlCommand(sql, new NpgsqlConnection(ConfigurationManager.ConnectionStrings["GRSalas"].ConnectionString));
+            NpgsqlCommand comando = new NpgsqlCommand(sql, conexion);
             for (int i = 0; i < parametros.Length; i++)
             {
                 comando.Parameters.AddWithValue("p" + i, parametros[i]);
