@@ -13,7 +13,7 @@ namespace RALVAVEX.GRSalas.BC
         public static DataTable Consultar(String sql, params Object[] parametros)
         {
             DataTable tabla = new DataTable();
-            using (NpgsqlConnection conexion = new NpgsqlConnection(ConfigurationManager.ConnectionStrings["GRSalas"].ConnectionString))
+            using (NpgsqlConnection conexion = Conectar())
             {
                 new NpgsqlDataAdapter(Comando(conexion, sql, parametros)).Fill(tabla);
             }
@@ -22,11 +22,17 @@ namespace RALVAVEX.GRSalas.BC
 
         public static void Ejecutar(String sql, params Object[] parametros)
         {
-            using (NpgsqlConnection conexion = new NpgsqlConnection(ConfigurationManager.ConnectionStrings["GRSalas"].ConnectionString))
+            using (NpgsqlConnection conexion = Conectar())
             {
-                conexion.Open();
                 Comando(conexion, sql, parametros).ExecuteNonQuery();
             }
+        }
+
+        private static NpgsqlConnection Conectar()
+        {
+            NpgsqlConnection conexion = new NpgsqlConnection(ConfigurationManager.ConnectionStrings["GRSalas"].ConnectionString);
+            conexion.Open();
+            return conexion;
         }
 
         private static NpgsqlCommand Comando(NpgsqlConnection conexion, String sql, Object[] parametros)
