@@ -13,6 +13,17 @@ using RALVAVEX.GRSalas.BC;
 using Ralsara.Criptography;
 public partial class ReservaExt : PageBase
 {
+    /// <summary>
+    /// Clave de sesión de la gestión, propia de cada enlace, para que las pestañas no se pisen
+    /// </summary>
+    private String ClaveGestion
+    {
+        get
+        {
+            return "ArrayGestion" + Request.Params["ID"];
+        }
+    }
+
     protected void Page_PreInit(object sender, EventArgs e)
     {
         //Modifica el navegador cuando detecta WebKit
@@ -36,7 +47,7 @@ public partial class ReservaExt : PageBase
                 {
                     String[] ArrayGestion = null;
                     ArrayGestion = strCifrado.Split(Convert.ToChar(";"));
-                    Session.Add("ArrayGestion", ArrayGestion);
+                    Session.Add(ClaveGestion, ArrayGestion);
 
                     if (ArrayGestion.Count() > 0)
                     {
@@ -200,7 +211,7 @@ public partial class ReservaExt : PageBase
         }
         finally
         {
-            Session.Remove("ArrayGestion");
+            Session.Remove(ClaveGestion);
         }
     }
 
@@ -228,7 +239,7 @@ public partial class ReservaExt : PageBase
         }
         finally
         {
-            Session.Remove("ArrayGestion");
+            Session.Remove(ClaveGestion);
         }
     }
 
@@ -266,15 +277,15 @@ public partial class ReservaExt : PageBase
         }
         finally
         {
-            Session.Remove("ArrayGestion");
+            Session.Remove(ClaveGestion);
         }
     }
 
     protected void cmdAceptar_Click(object sender, EventArgs e)
     {
-        if (Session["ArrayGestion"] != null)
+        if (Session[ClaveGestion] != null)
         {
-            string[] ArrayGestion = (string[])Session["ArrayGestion"];
+            string[] ArrayGestion = (string[])Session[ClaveGestion];
             if (ArrayGestion[1].ToLower() == "gestiontiporecurso")
             {
                 GestionaRecurso(ArrayGestion);
@@ -292,13 +303,17 @@ public partial class ReservaExt : PageBase
             cmdAceptar.Visible = false;
             cmdCancelar.Visible = false;
 
-            Session.Remove("ArrayGestion");
+            Session.Remove(ClaveGestion);
         }
     }
 
     protected void cmdCancelar_Click(object sender, EventArgs e)
     {
-        string[] ArrayGestion = (string[])Session["ArrayGestion"];
+        string[] ArrayGestion = (string[])Session[ClaveGestion];
+        if (ArrayGestion == null)
+        {
+            return;
+        }
         CancelaReserva(ArrayGestion);
         cmdAceptar.Visible = false;
         cmdCancelar.Visible = false;
@@ -308,7 +323,7 @@ public partial class ReservaExt : PageBase
         label3.Visible = false;
         label4.Visible = false;
         label5.Visible = false;
-        Session.Remove("ArrayGestion");
+        Session.Remove(ClaveGestion);
 
     }
 }

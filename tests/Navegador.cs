@@ -35,6 +35,16 @@ public class Navegador
         cliente.DefaultRequestHeaders.UserAgent.ParseAdd("Mozilla/5.0 (GRSalas.Tests)");
     }
 
+    /// <summary>
+    /// Otra pestaña del mismo navegador: comparte las cookies y, con ellas, la sesión.
+    /// </summary>
+    public Navegador Pestana()
+    {
+        Navegador pestana = new Navegador();
+        pestana.Cookies.Add(Cookies.GetCookies(cliente.BaseAddress));
+        return pestana;
+    }
+
     public Navegador Abrir(String ruta)
     {
         return Leer(new HttpRequestMessage(HttpMethod.Get, ruta));

@@ -4,6 +4,7 @@ using Xunit;
 public class ReservaExtPruebas
 {
     private const String Aceptar = "ctl00$ContentPlaceHolder1$cmdAceptar";
+    private const String Cancelar = "ctl00$ContentPlaceHolder1$cmdCancelar";
 
     /// <summary>
     /// Una reserva pendiente en la Sala Azul (responsable@grsalas.es), con dos repeticiones y un proyector pedido para la primera.
@@ -49,11 +50,34 @@ public class ReservaExtPruebas
             .Abrir("ReservaExt.aspx?ID=" + Navegador.Cifrar("x;GestionReserva;102;1") + "&Rep=2");
         Assert.Equal("Fecha: lunes, 8 de marzo de 2027 09:30 - 10:45", navegador.Texto("label4"));
 
-        navegador.Enviar("ctl00$ContentPlaceHolder1$cmdCancelar", "Cancelar reserva");
+        navegador.Enviar(Cancelar, "Cancelar reserva");
 
         Assert.Equal("Proceso finalizado", navegador.Texto("label1"));
         Assert.Equal("P", Estado(102, 1));
         Assert.Equal("C", Estado(102, 2));
+    }
+
+    /// <summary>
+    /// Enlaces abiertos en pestañas de la misma sesión: cada botón gestiona la reserva de su pestaña, y
+    /// el que llega cuando otra pestaña ya ha gestionado el mismo enlace no rompe la página.
+    /// </summary>
+    [Fact]
+    public void EnlacesEnVariasPestanas()
+    {
+        CrearReserva(105);
+        CrearReserva(106);
+        Navegador primera = new Navegador().Entrar("responsable@grsalas.es", "responsable")
+            .Abrir("ReservaExt.aspx?ID=" + Navegador.Cifrar("x;GestionReserva;105;1"));
+        Navegador segunda = primera.Pestana().Abrir("ReservaExt.aspx?ID=" + Navegador.Cifrar("x;GestionReserva;106;1"));
+        Navegador tercera = primera.Pestana().Abrir("ReservaExt.aspx?ID=" + Navegador.Cifrar("x;GestionReserva;106;1"));
+
+        primera.Enviar(Cancelar, "Cancelar reserva");
+        Assert.Equal("C", Estado(105, 1));
+        Assert.Equal("P", Estado(106, 1));
+
+        segunda.Enviar(Cancelar, "Cancelar reserva");
+        tercera.Enviar(Cancelar, "Cancelar reserva");
+        Assert.Equal("C", Estado(106, 1));
     }
 
     [Fact]
