@@ -71,6 +71,11 @@ public partial class ReservaExt : PageBase
                                     if (reservaRepeticion.ESTADO == 'P')
                                     {
                                         USUARIO usuario = (USUARIO)Session["USUARIO_SESION"];
+                                        if (usuario == null)
+                                        {
+                                            //La sesión ha caducado con el acceso aún válido: se vuelve a entrar y se regresa al enlace
+                                            Response.Redirect("Login.aspx?ReturnUrl=" + Server.UrlEncode(Request.RawUrl), true);
+                                        }
                                         if (reservaRepeticion.SALA.EMAIL_RESPONSABLE.Contains(usuario.EMAIL))
                                         {
                                             label1.Text = Resources.Resource.SolicitudReservaPteGestion;

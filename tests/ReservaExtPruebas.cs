@@ -95,6 +95,12 @@ public class ReservaExtPruebas
         Assert.Null(responsable.Texto("cmdAceptar"));
         Assert.Equal("P", Estado(103, 1));
 
+        // La sesión caduca con el acceso aún válido: se vuelve a entrar y se regresa al enlace
+        responsable.Cookies.GetCookies(responsable.Url)["ASP.NET_SessionId"].Expired = true;
+        responsable.Abrir("ReservaExt.aspx?ID=" + Navegador.Cifrar("x;GestionReserva;103;1"))
+            .Enviar("UsuarioTextBox", "responsable@grsalas.es", "ContrasenaTextBox", "responsable", "AceptarSbm", "OK");
+        Assert.Equal("Solicitud de reserva pendiente de gestión", responsable.Texto("label1"));
+
         Navegador.Consultar("UPDATE reserva_repeticion SET estado = 'A' WHERE id_reserva = 103 AND repeticion = 1");
         Assert.Equal("La gestión ya se ha realizado", responsable.Abrir("ReservaExt.aspx?ID=" + Navegador.Cifrar("x;GestionReserva;103;1")).Texto("label1"));
     }
