@@ -59,20 +59,20 @@ public partial class Login : PageBase
             IDIOMA idio = idiomas.Where(r => r.CULTURA == cultura).FirstOrDefault();
             if (idio != null)
             {
-                String isoIdioomaAbv = idio.CULTURA.Substring(0, 2).ToString().ToUpper();
+                String isoIdiomaAbv = idio.CULTURA.Substring(0, 2).ToUpper();
 
                 sbHref.Append("<ul class='menu_fav_leng'>");
                 sbHref.Append("<li class='but_leng'>");
-                sbHref.Append("<a name=''>" + isoIdioomaAbv + " <img src='App_Themes/img/" + isoIdioomaAbv + "-flag.gif'></a>");
+                sbHref.Append("<a name=''>" + isoIdiomaAbv + " <img src='App_Themes/img/" + isoIdiomaAbv + "-flag.gif'></a>");
                 sbHref.Append("<ul class='menu_leng' id='menuIdioma' runat='server' style='display: none;'>");
 
                 foreach (IDIOMA idioma in idiomas)
                 {
-                    isoIdioomaAbv = idioma.CULTURA.Substring(0, 2).ToString().ToUpper();
-                    String LIID = "li_" + isoIdioomaAbv;
+                    isoIdiomaAbv = idioma.CULTURA.Substring(0, 2).ToUpper();
+                    String LIID = "li_" + isoIdiomaAbv;
                     sbHref.Append("<li id='" + LIID + "' class='' runat='server' style='text-align:left'>");
-                    sbHref.Append("<a name='' href='CambiarIdioma.aspx?lan=" + idioma.CULTURA + "'>"); ;
-                    sbHref.Append(isoIdioomaAbv);
+                    sbHref.Append("<a name='' href='CambiarIdioma.aspx?lan=" + idioma.CULTURA + "'>");
+                    sbHref.Append(isoIdiomaAbv);
                     sbHref.Append("</a>");
                     sbHref.Append("</li>");
                 }
@@ -114,7 +114,7 @@ public partial class Login : PageBase
         {
             WSValidacion.Validacion objWebService = new WSValidacion.Validacion();
             objWebService.Url = System.Configuration.ConfigurationManager.AppSettings["WSValidacion.Validacion"].ToString();
-            resultado = objWebService.Validar(AplicacionNombre, Email, Password, Request.Url.AbsoluteUri.ToString(), "0");
+            resultado = objWebService.Validar(AplicacionNombre, Email, Password, Request.Url.AbsoluteUri, "0");
             if (resultado.StartsWith("err"))
             {
                 trMessage.InnerText = "Error al acceder: " + resultado.Substring(4, resultado.Length - 4);
