@@ -40,13 +40,11 @@ public partial class ReservaExt : PageBase
 
             if (Request.Params["ID"] != null)
             {
-                String strCifrado = String.Empty;
-                strCifrado = Request.Params["ID"].ToString().Replace(" ", "+");
+                String strCifrado = Request.Params["ID"].Replace(" ", "+");
                 strCifrado = Ralsara.Criptography.Criptography.Descifrar(strCifrado, string.Format("{0}\\{1}", Server.MapPath("~/Claves"), System.Configuration.ConfigurationManager.AppSettings["ficheroClaves"].ToString()));
                 if (!String.IsNullOrEmpty(strCifrado))
                 {
-                    String[] ArrayGestion = null;
-                    ArrayGestion = strCifrado.Split(Convert.ToChar(";"));
+                    String[] ArrayGestion = strCifrado.Split(Convert.ToChar(";"));
                     Session.Add(ClaveGestion, ArrayGestion);
 
                     if (ArrayGestion.Count() > 0)
@@ -54,18 +52,18 @@ public partial class ReservaExt : PageBase
                         //Actualiza el botón de "Cancelar reserva" por el "Salir"
                         cmdSalir.Text = Resources.Resource.Salir;
                         String strPagina = ArrayGestion[1];
-                        Int32 strRepeticion = 1;
+                        Int32 intRepeticion = 1;
 
                         switch (strPagina)
                         {
                             case "GestionReserva":
-                                strRepeticion = Convert.ToInt32(ArrayGestion[3]);
+                                intRepeticion = Convert.ToInt32(ArrayGestion[3]);
                                 if (Request.Params["Rep"] != null)
                                 {
-                                    strRepeticion = int.Parse(Request.Params["Rep"].ToString());
+                                    intRepeticion = int.Parse(Request.Params["Rep"]);
                                 }
                                 RESERVA reserva = new RESERVA(Convert.ToInt32(ArrayGestion[2]));
-                                RESERVA_REPETICION reservaRepeticion = reserva.ObtenerRepeticion(strRepeticion);
+                                RESERVA_REPETICION reservaRepeticion = reserva.ObtenerRepeticion(intRepeticion);
                                 if (reservaRepeticion != null)
                                 {
                                     if (reservaRepeticion.ESTADO == 'P')
@@ -126,12 +124,12 @@ public partial class ReservaExt : PageBase
                                 break;
                             case "GestionTipoRecurso":
                                 RESERVA reservaREC = new RESERVA(Convert.ToInt32(ArrayGestion[2]));
-                                strRepeticion = Convert.ToInt32(ArrayGestion[3]);
+                                intRepeticion = Convert.ToInt32(ArrayGestion[3]);
                                 if (Request.Params["Rep"] != null)
                                 {
-                                    strRepeticion = int.Parse(Request.Params["Rep"].ToString());
+                                    intRepeticion = int.Parse(Request.Params["Rep"]);
                                 }
-                                RESERVA_REPETICION_TIPO_RECURSO reservaRepeticionTipoRecurso = reservaREC.ObtenerRepeticionTipoRecurso(strRepeticion, Convert.ToInt32(ArrayGestion[4]));
+                                RESERVA_REPETICION_TIPO_RECURSO reservaRepeticionTipoRecurso = reservaREC.ObtenerRepeticionTipoRecurso(intRepeticion, Convert.ToInt32(ArrayGestion[4]));
                                 if (reservaRepeticionTipoRecurso != null)
                                 {
                                     if (!reservaRepeticionTipoRecurso.GESTIONADO)
@@ -199,12 +197,12 @@ public partial class ReservaExt : PageBase
         try
         {
             RESERVA reserva = new RESERVA(Convert.ToInt32(ArrayGestion[2]));
-            Int32 strRepeticion = Convert.ToInt32(ArrayGestion[3]);
+            Int32 intRepeticion = Convert.ToInt32(ArrayGestion[3]);
             if (Request.Params["Rep"] != null)
             {
-                strRepeticion = int.Parse(Request.Params["Rep"].ToString());
+                intRepeticion = int.Parse(Request.Params["Rep"]);
             }
-            RESERVA_REPETICION reservaRepeticion = reserva.ObtenerRepeticion(strRepeticion);
+            RESERVA_REPETICION reservaRepeticion = reserva.ObtenerRepeticion(intRepeticion);
             if (reservaRepeticion.ESTADO == 'P')
             {
                 reserva.AceptaReservaExternamente(reservaRepeticion);
@@ -226,13 +224,13 @@ public partial class ReservaExt : PageBase
         try
         {
             //Cancelar Reserva
-            Int32 strRepeticion = Convert.ToInt32(ArrayGestion[3]);
+            Int32 intRepeticion = Convert.ToInt32(ArrayGestion[3]);
             if (Request.Params["Rep"] != null)
             {
-                strRepeticion = int.Parse(Request.Params["Rep"].ToString());
+                intRepeticion = int.Parse(Request.Params["Rep"]);
             }
             RESERVA reserva = new RESERVA(Convert.ToInt32(ArrayGestion[2]));
-            RESERVA_REPETICION reservaRepeticion = reserva.ObtenerRepeticion(strRepeticion);
+            RESERVA_REPETICION reservaRepeticion = reserva.ObtenerRepeticion(intRepeticion);
             if (reservaRepeticion.ESTADO == 'P')
             {
                 reserva.CancelaReservaExternamente(reservaRepeticion);
@@ -253,12 +251,12 @@ public partial class ReservaExt : PageBase
         try
         {
             RESERVA reserva = new RESERVA(Convert.ToInt32(ArrayGestion[2]));
-            Int32 strRepeticion = Convert.ToInt32(ArrayGestion[3]);
+            Int32 intRepeticion = Convert.ToInt32(ArrayGestion[3]);
             if (Request.Params["Rep"] != null)
             {
-                strRepeticion = int.Parse(Request.Params["Rep"].ToString());
+                intRepeticion = int.Parse(Request.Params["Rep"]);
             }
-            RESERVA_REPETICION_TIPO_RECURSO reservaRepeticionTipoRecurso = reserva.ObtenerRepeticionTipoRecurso(strRepeticion, Convert.ToInt32(ArrayGestion[4]));
+            RESERVA_REPETICION_TIPO_RECURSO reservaRepeticionTipoRecurso = reserva.ObtenerRepeticionTipoRecurso(intRepeticion, Convert.ToInt32(ArrayGestion[4]));
             if (reservaRepeticionTipoRecurso != null)
             {
 
