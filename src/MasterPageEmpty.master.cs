@@ -18,12 +18,11 @@ public partial class MasterPageEmpty : System.Web.UI.MasterPage
         {
             Session.Add("IDIOMA", System.Configuration.ConfigurationManager.AppSettings["IdiomaPorDefecto"].ToString());
         }
-        new CultureInfo(Session["IDIOMA"].ToString());
 
         Thread.CurrentThread.CurrentCulture = CultureInfo.CreateSpecificCulture(Session["IDIOMA"].ToString());
         Thread.CurrentThread.CurrentUICulture = new CultureInfo(Session["IDIOMA"].ToString());
 
-        formatoFecha = CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern.ToString();
+        formatoFecha = CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern;
         formatoDecimal = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
         formatoSeparadorMiles = CultureInfo.CurrentCulture.NumberFormat.NumberGroupSeparator;
 
